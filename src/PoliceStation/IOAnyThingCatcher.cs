@@ -1,0 +1,19 @@
+using Core.Enitites;
+using UnityEngine;
+
+namespace PoliceStation {
+	public class IOAnyThingCatcher : IOSimple {
+		public IOAnyThingCatcher() { }
+
+		#region Init
+
+		public override void Init() {
+			base.Init();
+			id = IDS.CATCHER;
+			// Registers only the holder (IDS.HOLDER is 35) as a release target.
+			onReleaseFilter.AddInteractors(new int[] {35});
+		}
+
+		#endregion
+	}
+}

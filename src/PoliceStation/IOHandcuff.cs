@@ -1,0 +1,17 @@
+using Core.Enitites;
+using Core.Enitites.Character;
+
+namespace PoliceStation
+{
+    /// <summary>
+    /// Handcuffs, accepted by holder 38 and the ids listed.
+    /// </summary>
+    public class IOHandcuff : IOSimple 
+    {
+        public override void Init()
+        {
+            id = 30;
+            onReleaseFilter.AddInteractors(5, 7, 38);
+        }
+    }
+}

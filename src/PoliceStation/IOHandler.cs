@@ -1,0 +1,15 @@
+using Core.Enitites;
+namespace PoliceStation
+{
+    /// <summary>
+    /// Holder that accepts only keys (id 18).
+    /// </summary>
+    public class IOHandler : IOChair
+    {
+        public override void Init()
+        {
+            id = 19;
+            onReleaseFilter.AddInteractors(18);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace PoliceStation
+{
+    /// <summary>
+    /// Medical item reusing cookie behaviour under its own id.
+    /// </summary>
+    public class IOMedical_Eatable : IOCookies
+    {
+        public override void Init()
+        {
+            base.Init();
+            id = 36;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace PoliceStation
+{
+    public class IOPC : IOSpriteChange
+    {
+        private AudioClip lightTap;
+
+        #region ¿Ã∫•∆Æ «‘ºˆ
+        //¡¶∏Ì
+        public override AudioClip DifferenSound()
+        {
+            // Reloads on every call; yields null if the clip is missing.
+            lightTap = Resources.Load<AudioClip>("Audio/pc on and off");
+            return lightTap;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,17 @@
+using Core.Enitites;
+namespace PoliceStation
+{
+    /// <summary>
+    /// Handler that accepts only tools (id 32).
+    /// </summary>
+    public class IOToolHandler : IOChair
+    {
+        public override void Init()
+        {
+            id = 31;
+            onReleaseFilter.AddInteractors(32);
+
+        }
+    }
+
+}

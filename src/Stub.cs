@@ -1,0 +1,16 @@
+using System;
+using BrivaRex;
+using UnityEngine;
+using UnityEngine.Assertions;
+using UnityEngine.Profiling;
+using Object = UnityEngine.Object;
+using Library.Extensions;
+
+public static class Stub {
+    /// <summary>
+    /// Forwards the event name and parameters to the plugin analytics instance.
+    /// </summary>
+    public static void LogEvent(string name, params string[] parameters) {
+        PluginManager.Instance.analytics.LogEvent(name, parameters);
+    }
+}
