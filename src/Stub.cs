@@ -1,8 +1,6 @@
 using System;
 using BrivaRex;
 using UnityEngine;
-using UnityEngine.Assertions;
-using UnityEngine.Profiling;
 using Object = UnityEngine.Object;
 using Library.Extensions;
 

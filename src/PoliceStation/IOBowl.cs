@@ -33,7 +33,7 @@ namespace PoliceStation {
 					// Cookies get a random depth between localZ-0.2 and localZ, e.g. -0.3 to -0.1,
 					// so stacked pieces vary in draw order.
 					moveToPos.z = Position.z + (Random.Range(localZ - 0.2f, localZ));
-					interactee.MoveTo(moveToPos);
+					interactee.MoveTo(moveToPos, null, false);
 					return true;
 			}
 

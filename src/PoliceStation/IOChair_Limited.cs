@@ -1,7 +1,6 @@
 using UnityEngine;
 using Core.Enitites;
 using Core.Systems;
-using Core.Debugger;
 using Core.Enitites.Character;
 using Library.Extensions;
 

@@ -4,7 +4,6 @@ using UnityEngine;
 using Core.Enitites;
 using Core.Enitites.Character;
 using Core.Systems;
-using Core.Debugger;
 using Library;
 
 namespace PoliceStation {

@@ -185,7 +185,7 @@ namespace PoliceStation
                 io.SetStatic(true);
                 IEHand[] hands = io.GetComponentsInChildren<IEHand>();
                 hands[0].MainCollider.enabled = false;
-                IObject ioh = hands[0].GetComponent<IObject>();
+                IObject ioh = hands[0].GetComponentInChildren<IObject>();
                 if (ioh)
                 {
                     ioh.SetParent(null, null);
@@ -193,7 +193,7 @@ namespace PoliceStation
                 }
                 hands[1].MainCollider.enabled = false;
 
-                ioh = hands[1].GetComponent<IObject>();
+                ioh = hands[1].GetComponentInChildren<IObject>();
                 if (ioh)
                 {
                     ioh.SetParent(null, null);
@@ -206,14 +206,14 @@ namespace PoliceStation
                 io.SetStatic(true);
                 IEHand[] hands = io.GetComponentsInChildren<IEHand>();
                 hands[0].MainCollider.enabled = false;
-                IObject ioh = hands[0].GetComponent<IObject>();
+                IObject ioh = hands[0].GetComponentInChildren<IObject>();
                 if (ioh)
                 {
                     ioh.SetParent(null, null);
                     ioh.OnReleased();
                 }
                 hands[1].MainCollider.enabled = false;
-                ioh = hands[1].GetComponent<IObject>();
+                ioh = hands[1].GetComponentInChildren<IObject>();
                 if (ioh)
                 {
                     ioh.SetParent(null, null);

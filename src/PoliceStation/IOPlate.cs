@@ -36,7 +36,7 @@ namespace PoliceStation
                     Vector3 pos = interactee.PositionAfterSettingBottom(Bottom + localBottom);
                     // Random depth within 0.2 below localZ keeps stacked 39s from z-fighting.
                     pos.z = Position.z + Random.Range(localZ - 0.2f, localZ);
-                    interactee.MoveTo(pos);
+                    interactee.MoveTo(pos, null, false);
                     break;
                 default:
                     interactee.SetParent(this);

@@ -1,8 +1,6 @@
-using Core.ElementSystem;
 using Core.Enitites;
 using UnityEngine;
 using System.Collections.Generic;
-using UnityEngine.Animations;
 
 namespace PoliceStation
 {

@@ -1,4 +1,3 @@
-using Core.ElementSystem;
 using Core.Enitites;
 using UnityEngine;
 

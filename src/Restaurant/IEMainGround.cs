@@ -1,6 +1,5 @@
 using UnityEngine;
 using Core.Enitites;
-using Core.UIControllers;
 using Core.Enitites.Character;
 using Library;
 

@@ -19,6 +19,8 @@ namespace BrivaRex.WebView
 		private void Awake()
 		{
 			CreatePanel();
+			CreateButtonStrip();
+			CreateCloseButton();
 		}
 
 		private void Update()

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 namespace Library.Extensions {
 	public static class ComponentExtension {

@@ -2,7 +2,6 @@ namespace Core.Enitites.Character
 {
     using System.Collections;
     using UnityEngine;
-    using UnityEngine.EventSystems;
 
     public class IEMouth : IEntity
     {

@@ -1,0 +1,9 @@
+namespace BrivaRex.Localization
+{
+	/// <summary>
+	/// The plug-in's translations; the game uses none yet.
+	/// </summary>
+	public class LocalizationManager
+	{
+	}
+}
