@@ -12,7 +12,7 @@ namespace Player
     /// <summary>Turns typed commands into button presses, touches and frames, and prints the scene.</summary>
     public static class Commands
     {
-        const int Settle = 25;            // frames after a click, tap or drag (0.5 s)
+        const int Settle = 35;            // frames after a click, tap or drag (0.7 s, a ground hit's bounce)
         const float FrameTime = 0.02f;
 
         public static void Run(string line)
@@ -33,7 +33,7 @@ namespace Player
             }
             catch (Exception e)
             {
-                Console.WriteLine("error: " + e.Message);
+                Console.WriteLine("error: " + (Environment.GetEnvironmentVariable("PLAYER_DEBUG") != null ? e.ToString() : e.Message));
             }
         }
 
@@ -151,7 +151,7 @@ namespace Player
             int hold = Steps(a.Count == 4 ? Num(a[3]) : 0.5f);
 
             Touch(from, TouchPhase.Began);
-            for (int i = 1; i <= Settle; i++) Touch(Vector2.Lerp(from, to, i / (float)Settle), TouchPhase.Moved);
+            for (int i = 1; i <= 25; i++) Touch(Vector2.Lerp(from, to, i / 25f), TouchPhase.Moved);
             for (int i = 0; i < hold; i++) Touch(to, TouchPhase.Stationary);
             Touch(to, TouchPhase.Ended);
             Frames(Settle);

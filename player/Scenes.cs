@@ -79,14 +79,16 @@ namespace Player
         static void BuildMain()
         {
             var cam = MainCamera();
-            var room = Root("Room", 0, 0, 0, typeof(InteractiveSystem));
+            var room = Root("Room", 0, 0, 0, typeof(BoxCollider2D), typeof(InteractiveSystem));
             room.GetComponent<BoxCollider2D>().size = new Vector2(17.78f, 10f);
             var sys = room.GetComponent<InteractiveSystem>();
             sys.Camera = cam.GetComponent<Camera>();
             var floor = O("Floor", room, 0, -3, 5, 17.78f, 4, typeof(IEMainGround));
             sys.mainGround = floor.GetComponent<IEMainGround>();
 
-            // Wall: shelf, hooks, holder, switches and props (furniture z 3, things z 2).
+            // Depth: the wall's furniture z 3 and its things z 2; what stands on the floor (y -5..-1) has
+            // about the z that the floor gives a thing there (4 at the front edge .. 5 at the back).
+            // Wall: shelf, hooks, holder, switches and props.
             var shelf = O("BookShelf", room, -7.4f, 3.4f, 3, 2.4f, 1.2f, typeof(IOBooks_Shelf));
             Surface(shelf, -1.2f, -0.3f);
             O("Books", shelf, -0.6f, -0.2f, -0.3f, 0.5f, 0.8f, typeof(IOBooks));
@@ -102,7 +104,7 @@ namespace Player
 
             var sw = O("LightSwitch", room, -0.4f, 3f, 3, 0.4f, 0.6f, typeof(IOIntermediate));
             Static(sw);
-            O("on", sw, 0, 0, -0.01f, 0.4f, 0.6f); O("off", sw, 0, 0, -0.01f, 0.4f, 0.6f);
+            O("open", sw, 0, 0, -0.01f, 0.4f, 0.6f); O("close", sw, 0, 0, -0.01f, 0.4f, 0.6f);
             O("Lamp", room, 0.6f, 4.2f, 3, 0.8f, 0.8f, typeof(IOSpriteChange))
                 .GetComponent<IOSpriteChange>().sprites = new[] { Spr("Lamp Off"), Spr("Lamp On") };
             var fan = O("Fan", room, 1.9f, 4.2f, 3, 1f, 0.8f, typeof(IOOnTapAnimation));
@@ -135,6 +137,11 @@ namespace Player
             O("Paper", room, -4.2f, 0.2f, 2, 0.5f, 0.6f, typeof(IOPaper));
             O("Folder", room, -3.6f, 0.25f, 2, 0.6f, 0.7f, typeof(IOFolder));
             O("Mug", room, -3f, 0.15f, 2, 0.4f, 0.5f, typeof(IOSimpleMid));
+            var drawer = O("Drawer", room, -3.3f, -0.55f, 2.9f, 1f, 0.5f, typeof(Core.IOSimpleTap));
+            var drawerT = drawer.GetComponent<Core.IOSimpleTap>();
+            Static(drawer);
+            Set(drawerT, "States", new[] { O("Closed", drawer, 0, 0, -0.01f, 1f, 0.5f), O("Open", drawer, 0, -0.1f, -0.01f, 1f, 0.5f) });
+            Set(drawerT, "tapSound", Snd("drawer"));
             O("PC", room, -2.5f, 0.4f, 2, 0.8f, 1f, typeof(IOPC)).GetComponent<IOPC>().sprites = new[] { Spr("PC Off"), Spr("PC On") };
             var scan = O("Scanner", room, -1.1f, 0.3f, 2, 1f, 0.8f, typeof(Animator), typeof(IOScanningMachine));
             Static(scan);
@@ -186,8 +193,8 @@ namespace Player
             Static(Seat(O("IOChair", cabin, -1.1f, 0.1f, -0.3f, 0.8f, 1f, typeof(IOChair)), -0.5f));
             Static(Seat(O("IOChair2", cabin, 0f, 0.1f, -0.2f, 0.8f, 1f, typeof(IOChair)), -0.5f));
             Seat(O("Stool", room, -4.7f, -4.3f, 4.1f, 0.8f, 0.8f, typeof(IOShortSurface)), 0.4f);
-            Character("Officer", room, -3.3f);
-            Character("Thief", room, -1.5f);
+            Character("Officer", room, -3.5f);
+            Character("Thief", room, -1.2f);
             var chair = Seat(O("Chair", room, 0.2f, -3.8f, 4.15f, 1.2f, 1.2f, typeof(IOChair)), 0.1f);
             var camT = O("Camera", room, 2f, -3.3f, 4.3f, 0.8f, 1f, typeof(IOCamera)).GetComponent<IOCamera>();
             camT.chair = chair.GetComponent<IOChair>();
@@ -253,7 +260,7 @@ namespace Player
             foreach (var side in new[] { "Left", "Right" })
             {
                 var hand = O(side, hands, side == "Left" ? -0.75f : 0.75f, 0, 0, 0.5f, 0.8f, typeof(IEHand));
-                O("Empty State", hand, 0, -0.3f, 0, 0.3f, 0.6f);
+                O("Palm", O("Empty State", hand, 0, -0.3f, 0, 0.3f, 0.6f), 0, -0.3f, -0.01f, 0.3f, 0.2f);
                 O("Slot", Off(O("Holding State", hand, 0, -0.3f, 0, 0.3f, 0.6f)), 0, -0.2f, -0.1f);
             }
             var head = O("Head", body, 0, 1f, -0.1f, 1f, 0.9f, typeof(IEHead));

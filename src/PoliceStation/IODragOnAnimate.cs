@@ -36,6 +36,7 @@ namespace PoliceStation {
                 if (!OnTapAnim) {
                     anim.SetBool("tap", false);
                 }
+                return this;
             }
             return base.OnPointerUp(worldPoint, pointerId);
         }
