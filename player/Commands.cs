@@ -33,7 +33,7 @@ namespace Player
             }
             catch (Exception e)
             {
-                Console.WriteLine("error: " + (Environment.GetEnvironmentVariable("PLAYER_DEBUG") != null ? e.ToString() : e.Message));
+                Console.WriteLine("error: " + e.Message);
             }
         }
 
