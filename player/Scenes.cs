@@ -251,7 +251,7 @@ namespace Player
         {
             var c = O(name, room, x, -3.4f, 4f, 1.2f, 3f, typeof(Puppet), typeof(IOCharacter));
             var puppet = c.GetComponent<Puppet>();
-            Set(puppet, "IdleRotation", 10f); Set(puppet, "minRotation", 60f); Set(puppet, "maxRotation", 0f);
+            Set(puppet, "IdleRotation", 10f); Set(puppet, "minRotation", 0f); Set(puppet, "maxRotation", 60f);
             var body = O("Body", c, 0, 0, 0);
             var torso = O("Torso", body, 0, -0.3f, 0);
             Off(O("Sit State", torso, 0, -0.2f, 0, 1f, 1.2f));

@@ -13,12 +13,14 @@ namespace Tests
         const string Officer = "Officer/Body/", Mouth = "Officer/Body/Head/Face/Mouth";
 
         static string State(string character) => Get<StateManager>(character).currentState.name;
+        static float Turn(string hand, float idle) => Math.Abs((Find(Officer + "Hands/" + hand + "/Empty State").transform.rotation.eulerAngles.z - idle + 540) % 360 - 180);
 
         [Fact]
         public void Job6_CharactersStandSitHoldWearSwingBlinkAndOpenTheirMouth()
         {
             Start();
-            var swing = Watch(() => Math.Abs(Find(Officer + "Hands/Left/Empty State").transform.rotation.eulerAngles.z - 10) > 3);
+            var swing = Watch(() => Turn("Left", 10) > 3);
+            var flung = Watch(() => Turn("Left", 10) > 30 || Turn("Right", 350) > 30);
             var blink = Watch(() => On(Officer + "Head/Face/Eyes/Closed State"));
             var open = Watch(() => On(Mouth + "/Open State"));
 
@@ -27,6 +29,7 @@ namespace Tests
             Assert.True(On(Officer + "Torso/Sit State"));
             Assert.False(On(Officer + "Torso/Stand State"));
             Assert.True(swing.yes > 0);
+            Assert.Equal(0, flung.yes);             // they follow the drag, not jump to a limit
 
             Run("drag Officer -3,-2");
             Assert.Equal("Default", State("Officer"));
@@ -51,6 +54,17 @@ namespace Tests
 
             Run("wait 2");
             Assert.True(blink.yes > 0 && blink.no > 0);
+
+            // A hand without a slot makes one at its holding pose; a character without a mouth still registers.
+            UnityEngine.Object.Destroy(Find("Thief/Body/Hands/Left/Holding State/Slot"));
+            Run("wait 0.1");
+            var pose = UnityEngine.Object.Instantiate(Find("Thief"), new Vector3(3, -3.4f, 4), Quaternion.identity, Find("Room").transform)
+                .transform.Find("Body/Hands/Left/Holding State");
+            Assert.Equal(pose.position, pose.Find("Slot").position);
+            UnityEngine.Object.Destroy(Find("Thief/Body/Head/Face/Mouth"));
+            Run("wait 0.1");
+            var thief = Find("Thief");
+            Assert.DoesNotContain("Exception", Capture(() => { thief.SetActive(false); thief.SetActive(true); }));
         }
 
         [Theory]

@@ -59,7 +59,8 @@ namespace BrivaRex
 			}
 
 			filePath = Path.Combine(Application.streamingAssetsPath, path);
-			www = new WWW("file:///" + filePath);
+			// On Android the streaming assets path is already a jar: URL, so it gets no file scheme.
+			www = new WWW(filePath.Contains("://") ? filePath : "file:///" + filePath);
 			PluginManager.Log("Downloading from " + www.url);
 			yield return www;
 

@@ -17,8 +17,8 @@ namespace Core
 
         public override void Init()
         {
-            base.Init();
             isStatic = true;
+            base.Init();
 
             // Expects exactly two states: index 0 is closed and index 1 is open.
             if (States.Length == 2)

@@ -56,7 +56,7 @@ namespace PoliceStation {
 		}
 
 		private void RemoveSpect(IOAnyThingCatcher spect) {
-			SetISystem(iSystem);
+			spect.SetISystem(iSystem);
 			for (int i = 0; i < list.Length; i++) {
 				if (list[i] == spect) {
 					list[i] = null;

@@ -93,6 +93,7 @@ namespace PoliceStation {
                 if (interactee != null)
                 {
                     (interactee as IOKeys).BringAtPosition();
+                    interactee = null;
                 }
             }
             // Runs for both transitions with the new state, after the colliders are set.

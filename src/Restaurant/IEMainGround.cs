@@ -43,8 +43,8 @@ namespace Restaurant {
 			}
 
 			if (moveToPos != Vector3.zero) {
-				// Depth is recomputed from the bottom so sorting matches the new position.
-				moveToPos.z = GetZOrder(interactee.Bottom);
+				// Depth is recomputed from the corrected bottom so sorting matches the new position.
+				moveToPos.z = GetZOrder(interactee.Bottom + moveToPos.y - interactee.Position.y);
 				interactee.MoveTo(moveToPos);
 			}
 			return true;

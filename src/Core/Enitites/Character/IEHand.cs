@@ -40,7 +40,7 @@ namespace Core.Enitites.Character
             if (!holdingSlot)
             {
                 holdingSlot = new GameObject("Slot").transform;
-                holdingSlot.SetParent(holdingHand.transform);
+                holdingSlot.SetParent(holdingHand.transform, false);
             }
 
             if (sortingGroup == null)

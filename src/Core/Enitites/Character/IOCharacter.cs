@@ -160,7 +160,7 @@ namespace Core.Enitites.Character {
                 hand.SetISystem ();
             }
             
-            GetComponentInChildren<IEMouth>().SetISystem();
+            GetComponentInChildren<IEMouth>()?.SetISystem();
             GetComponentInChildren<IEHead> ().SetISystem ();
         }
 

@@ -126,18 +126,18 @@ namespace Core.Enitites.Character {
 			var leftTrans = leftHand.rotation.eulerAngles.z;
 			var rightTrans = rightHand.rotation.eulerAngles.z;
 			
-			if( leftTrans + deltaPosX + deltaPosY < maxRotation )
+			if( leftTrans + deltaPosX + deltaPosY > maxRotation )
 				leftTrans = maxRotation;
-			else if( leftTrans + deltaPosX + deltaPosY > minRotation ) 
+			else if( leftTrans + deltaPosX + deltaPosY < minRotation ) 
 				leftTrans = minRotation;
 			else
 				leftTrans = leftTrans + deltaPosX + deltaPosY;
 			
 			// The right hand mirrors the left: its limits are the left limits reflected as 360
 			// minus the angle.
-			if( rightTrans + deltaPosX - deltaPosY > -maxRotation + 360 )
+			if( rightTrans + deltaPosX - deltaPosY < -maxRotation + 360 )
 				rightTrans = -maxRotation + 360;
-			else if( rightTrans + deltaPosX - deltaPosY < -minRotation + 360 ) 
+			else if( rightTrans + deltaPosX - deltaPosY > -minRotation + 360 ) 
 				rightTrans = -minRotation + 360;
 			else
 				rightTrans = rightTrans + deltaPosX - deltaPosY;
