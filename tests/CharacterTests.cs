@@ -16,7 +16,7 @@ namespace Tests
         static float Turn(string hand, float idle) => Math.Abs((Find(Officer + "Hands/" + hand + "/Empty State").transform.rotation.eulerAngles.z - idle + 540) % 360 - 180);
 
         [Fact]
-        public void Job6_CharactersStandSitHoldWearSwingBlinkAndOpenTheirMouth()
+        public void CharactersStandSitHoldWearSwingBlinkAndOpenTheirMouth()
         {
             Start();
             var swing = Watch(() => Turn("Left", 10) > 3);
@@ -72,7 +72,7 @@ namespace Tests
         [InlineData("Fruit")]
         [InlineData("Sandwich")]
         [InlineData("Pills")]
-        public void Job7_FoodDroppedOnAMouthIsEatenAndComesBack(string food)
+        public void FoodDroppedOnAMouthIsEatenAndComesBack(string food)
         {
             Start();
             var home = Find(food).transform.parent;
@@ -90,7 +90,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job8_GlassFilledAtThePurifierAndTheBottleAreDrunk()
+        public void GlassFilledAtThePurifierAndTheBottleAreDrunk()
         {
             Start();
             var glass = Get<SpriteRenderer>("Glass/filler");

@@ -11,7 +11,7 @@ namespace Tests
         static Vector3 At(string name) => Find(name).transform.position;
 
         [Fact]
-        public void Job5_SurfacesTakeWhatTheyTakeAndTheFloorKeepsThingsInTheRoom()
+        public void SurfacesTakeWhatTheyTakeAndTheFloorKeepsThingsInTheRoom()
         {
             Start();
             Run("drag Books 0,-2", "drag Books BookShelf");
@@ -95,7 +95,7 @@ namespace Tests
         [InlineData("Handcuffs", "HandcuffHook", 3.3f)]
         [InlineData("Tool", "ToolRack", 3.35f)]
         [InlineData("Key", "KeyHook", float.NaN)]    // hangs lower than it started: see the report
-        public void Job13_HoldersGiveBackAndTakeWhatTheyHold(string thing, string holder, float restY)
+        public void HoldersGiveBackAndTakeWhatTheyHold(string thing, string holder, float restY)
         {
             Start();
             Run($"drag {thing} 0,-2");
@@ -107,7 +107,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job13_HolderTakesBothCatchersAndGivesOneBack()
+        public void HolderTakesBothCatchersAndGivesOneBack()
         {
             Start();
             Run("drag Catcher1 Holder", "drag Catcher2 Holder");
@@ -123,7 +123,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job14_RollingChairAndTrolleyRollSidewaysWithTheirSound()
+        public void RollingChairAndTrolleyRollSidewaysWithTheirSound()
         {
             Start();
             var rolled = Run("drag RollingChair 4,0");
@@ -152,7 +152,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job15_TrashRemovesPaperAndPhotosAndSendsTheCookieHome()
+        public void TrashRemovesPaperAndPhotosAndSendsTheCookieHome()
         {
             Start();
             Run("drag Paper Trash");

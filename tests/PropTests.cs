@@ -8,7 +8,7 @@ namespace Tests
     public class PropTests
     {
         [Fact]
-        public void Job9_KeyOpensTheCellTapClosesItAndTheJailedCharacterStays()
+        public void KeyOpensTheCellTapClosesItAndTheJailedCharacterStays()
         {
             Start();
             Run("drag Baton Thief/Body/Hands/Left");
@@ -58,7 +58,7 @@ namespace Tests
         [InlineData("WalkieTalkie", "walkie talkie sound", "anim=tap1")]
         [InlineData("Radio", "walkie talkie sound", "anim=tap1")]
         [InlineData("Scanner", "scanner", "ScanPaper(Clone)")]
-        public void Job10_TapPropsChangeStateAnimateAndSound(string prop, string sound, string shows)
+        public void TapPropsChangeStateAnimateAndSound(string prop, string sound, string shows)
         {
             Start();
             Assert.DoesNotContain(shows, Run("show " + prop));
@@ -67,7 +67,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job11_CameraPhotographsTheCharacterOnItsChair()
+        public void CameraPhotographsTheCharacterOnItsChair()
         {
             Start();
             Run("drag Officer Chair");
@@ -87,7 +87,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job12_CarSeatsCharactersDrivesThemFrozenAndFreesThemWhenItStops()
+        public void CarSeatsCharactersDrivesThemFrozenAndFreesThemWhenItStops()
         {
             Start();
             Run("drag Baton Officer/Body/Hands/Left", "drag Officer IOChair", "drag Thief IOChair2");

@@ -16,7 +16,7 @@ namespace Tests
     public class StartAndPluginTests
     {
         [Fact]
-        public void Job1_StartScreenPlaysMusicAndPlayLoadsMainScene()
+        public void StartScreenPlaysMusicAndPlayLoadsMainScene()
         {
             Assert.Contains("sound: Audio/title music", Start("StartScene"));
             var loading = Find("Loading");
@@ -32,7 +32,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job2_OnlineThumbOpensWebViewAndItsCloseButtonClosesIt()
+        public void OnlineThumbOpensWebViewAndItsCloseButtonClosesIt()
         {
             using var env = new Online();
             Start("StartScene", online: true);
@@ -55,7 +55,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job3_PickingACharacterAndFillingAHandSendAnalytics()
+        public void PickingACharacterAndFillingAHandSendAnalytics()
         {
             Start();
             var picked = Run("drag Officer 0,-2");
@@ -71,7 +71,7 @@ namespace Tests
         const string Xml = "PretendPlaypolicestation_Android.xml";
 
         [Fact]
-        public void Job4_DataComesFromCacheThenServerThenStreamingAssets()
+        public void DataComesFromCacheThenServerThenStreamingAssets()
         {
             using var env = new Online();
             using var server = new Server();
