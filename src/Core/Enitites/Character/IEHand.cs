@@ -137,7 +137,7 @@ namespace Core.Enitites.Character
                 puppet.rightHandHolding.gameObject.SetActive(true);
             }
 
-            Stub.LogEvent("Placed_On_Character", "Name", name, "Entity", isLeftHand ? "L_Hand" : "R_Hand", "Object", holdingObject.name);
+            AnalyticsLog.LogEvent("Placed_On_Character", "Name", name, "Entity", isLeftHand ? "L_Hand" : "R_Hand", "Object", holdingObject.name);
         }
 
         public override void OnChildRemoved(IEntity child)

@@ -80,7 +80,7 @@ namespace Core.Enitites.Character {
             base.OnSelected ();
             // Picking a character up always returns it to the standing pose, even from a chair.
             stateManager.SetState (STATE_DEFAULT);
-            Stub.LogEvent ("Character_Selected", "Name", name);
+            AnalyticsLog.LogEvent ("Character_Selected", "Name", name);
         }
 
         #region StateManager Delegate

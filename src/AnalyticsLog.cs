@@ -4,7 +4,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Library.Extensions;
 
-public static class Stub {
+public static class AnalyticsLog {
     /// <summary>
     /// Forwards the event name and parameters to the plugin analytics instance.
     /// </summary>
