@@ -6,7 +6,7 @@ namespace Library
 {
     public class LerpFunction
     {
-        public delegate void IObjectDelegate(IObject iObjct);
+        public delegate void IObjectDelegate(IObject iObject);
 
         public EasingFunction.Function function;
         public float step;

@@ -9,7 +9,7 @@ namespace PoliceStation {
 		/// <summary>
 		/// Fixed two slots; a null entry marks a free slot.
 		/// </summary>
-		private IOAnyThingCatcher[] list = new IOAnyThingCatcher[2];
+		private IOAnyThingCatcher[] catchers = new IOAnyThingCatcher[2];
 
 		public IOAnyThingHolder() { }
 
@@ -32,7 +32,7 @@ namespace PoliceStation {
 			switch (interactee.id) {
 				case IDS.CATCHER:
 					interactee.SetParent(this);
-					AddSpect(interactee as IOAnyThingCatcher);
+					AddCatcher(interactee as IOAnyThingCatcher);
 					return true;
 			}
 
@@ -41,13 +41,13 @@ namespace PoliceStation {
 
 		#endregion
 
-		private void AddSpect(IOAnyThingCatcher spect) {
+		private void AddCatcher(IOAnyThingCatcher catcher) {
 			// A held catcher is detached from the interaction system; OnPointerDown passes presses
 			// to it directly.
-			spect.SetISystem(null);
-			for (var i = 0; i < list.Length; i++) {
-				if (list[i] == null) {
-					list[i] = spect;
+			catcher.SetISystem(null);
+			for (var i = 0; i < catchers.Length; i++) {
+				if (catchers[i] == null) {
+					catchers[i] = catcher;
 					break;
 				}
 			}
@@ -55,11 +55,11 @@ namespace PoliceStation {
 			UpdatePositions();
 		}
 
-		private void RemoveSpect(IOAnyThingCatcher spect) {
-			spect.SetISystem(iSystem);
-			for (int i = 0; i < list.Length; i++) {
-				if (list[i] == spect) {
-					list[i] = null;
+		private void RemoveCatcher(IOAnyThingCatcher catcher) {
+			catcher.SetISystem(iSystem);
+			for (int i = 0; i < catchers.Length; i++) {
+				if (catchers[i] == catcher) {
+					catchers[i] = null;
 					break;
 				}
 			}
@@ -70,13 +70,13 @@ namespace PoliceStation {
 		public override IObject OnPointerDown(Vector2 worldPoint, int pointerId) {
 			// Returns null unless a held catcher under the point accepts the press, so the holder
 			// itself is not dragged by this call.
-			for (int i = 0; i < list.Length; i++) {
-				var spect = list[i];
-				if (spect == null) continue;
-				if (spect.IsOverlapPoint(worldPoint)) {
-					if (spect.OnPointerDown(worldPoint, pointerId) != null) {
-						RemoveSpect(spect);
-						return spect;
+			for (int i = 0; i < catchers.Length; i++) {
+				var catcher = catchers[i];
+				if (catcher == null) continue;
+				if (catcher.IsOverlapPoint(worldPoint)) {
+					if (catcher.OnPointerDown(worldPoint, pointerId) != null) {
+						RemoveCatcher(catcher);
+						return catcher;
 					}
 				}
 			}
@@ -90,9 +90,9 @@ namespace PoliceStation {
 			// Local slots start 0.5 below the pivot and step up by 1, e.g. y -0.5 then 0.5; z -0.1
 			// keeps them in front.
 			var startPos = new Vector3(0, -0.5f, -0.1f);
-			for (var i = 0; i < list.Length; i++) {
-				if (list[i] == null) continue;
-				list[i].MoveTo(startPos, null, true);
+			for (var i = 0; i < catchers.Length; i++) {
+				if (catchers[i] == null) continue;
+				catchers[i].MoveTo(startPos, null, true);
 				startPos.y += 1f;
 			}
 		}

@@ -9,8 +9,8 @@ namespace PoliceStation
 
     public class IOInsideJail : IOChair
     {
-        IODoor isDoorClose;
-        IObject interactee1;
+        IODoor door;
+        IObject occupant;
         IEHand handL, handR;
         IEMouth mouth;
         IEHead head;
@@ -20,7 +20,7 @@ namespace PoliceStation
             base.Init();
             // Only characters may enter; 100 is the id checked for them.
             characterOnly = true;
-            isDoorClose = GetComponentInParent<IODoor>();
+            door = GetComponentInParent<IODoor>();
         }
 
         public override bool OnHandleInteractee(IObject interactee)
@@ -33,7 +33,7 @@ namespace PoliceStation
 
             Vector3 rest = transform.TransformPoint(restPoint);
             interactee.SetParent(this);
-            interactee1 = interactee;
+            occupant = interactee;
             // Rest height sets the interactee's bottom on the rest point's y, while x and z come
             // from restPoint directly.
             rest = transform.InverseTransformPoint(interactee.PositionAfterSettingBottom(rest.y));
@@ -52,9 +52,9 @@ namespace PoliceStation
 
         public void SwitchOnOff(bool flag)
         {
-            if (interactee1 != null && IsOccupied())
+            if (occupant != null && IsOccupied())
             {
-                interactee1.TouchCollider.enabled = flag;
+                occupant.TouchCollider.enabled = flag;
             }
         }
 
@@ -77,7 +77,7 @@ namespace PoliceStation
                 }
             }
 
-			interactee1 = null;
+			occupant = null;
             return false;
         }
 

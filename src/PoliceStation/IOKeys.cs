@@ -17,11 +17,11 @@ namespace PoliceStation
             origParent = transform.parent;
             origPos = LocalPosition;
         }
-        public override bool OnHandleInteractor(IEntity intercator)
+        public override bool OnHandleInteractor(IEntity interactor)
         {
-            if (base.OnHandleInteractor(intercator))
+            if (base.OnHandleInteractor(interactor))
             {
-                switch (intercator.id)
+                switch (interactor.id)
                 {
                     // Dropped on the key holder (19): laid flat again after the turn applied on
                     // pickup.

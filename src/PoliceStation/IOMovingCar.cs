@@ -115,37 +115,36 @@ namespace PoliceStation
             if (currentState == open)
             {
                 PlaySound(doorOpen, true);
-                IOCharacter chairOut = IsChairOccupied(chair);
-                if (chairOut)
+                IOCharacter passenger = IsChairOccupied(chair);
+                if (passenger)
                 {
-                    chairOut.SetStatic(false);
+                    passenger.SetStatic(false);
                 }
-                chairOut = IsChairOccupied(chair2);
-                if (chairOut)
+                passenger = IsChairOccupied(chair2);
+                if (passenger)
                 {
-                    chairOut.SetStatic(false);
+                    passenger.SetStatic(false);
                 }
             }
             else
             {
                 PlaySound(doorClose, true);
-                IOCharacter chairOut = IsChairOccupied(chair);
-                if (chairOut)
+                IOCharacter passenger = IsChairOccupied(chair);
+                if (passenger)
                 {
-                    chairOut.SetStatic(true);
+                    passenger.SetStatic(true);
                 }
-                chairOut = IsChairOccupied(chair2);
-                if (chairOut)
+                passenger = IsChairOccupied(chair2);
+                if (passenger)
                 {
-                    chairOut.SetStatic(true);
+                    passenger.SetStatic(true);
                 }
             }
         }
 
         public override void OnChildAttached(IEntity child)
         {
-            IObject io = child as IObject;
-            children.Add(io);
+            children.Add(child as IObject);
         }
 
         public override void OnChildRemoved(IEntity child)

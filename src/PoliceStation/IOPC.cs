@@ -6,14 +6,11 @@ namespace PoliceStation
     {
         private AudioClip lightTap;
 
-        #region ¿Ã∫•∆Æ «‘ºˆ
-        //¡¶∏Ì
-        public override AudioClip DifferenSound()
+        public override AudioClip LoadTapSound()
         {
             // Reloads on every call; yields null if the clip is missing.
             lightTap = Resources.Load<AudioClip>("Audio/pc on and off");
             return lightTap;
         }
-        #endregion
     }
 }

@@ -44,8 +44,8 @@ namespace PoliceStation
         /// </summary>
         void SwanPaper()
         {
-            GameObject prefab = Instantiate(paper, pos.transform.position, Quaternion.identity, transform);
-            Debug.Log(prefab);
+            GameObject newPaper = Instantiate(paper, pos.transform.position, Quaternion.identity, transform);
+            Debug.Log(newPaper);
         }
     }
 }

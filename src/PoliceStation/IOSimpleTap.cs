@@ -80,8 +80,7 @@ namespace PoliceStation
 
         public override void OnChildAttached(IEntity child)
         {
-            IObject io = child as IObject;
-            children.Add(io);
+            children.Add(child as IObject);
         }
 
         public override void OnChildRemoved(IEntity child)

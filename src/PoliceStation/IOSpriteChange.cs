@@ -16,7 +16,7 @@ namespace PoliceStation
         public override void Init()
         {
             isStatic = true;
-            tapSound = DifferenSound();
+            tapSound = LoadTapSound();
             spriteRenderer = GetComponent<SpriteRenderer>();
             spriteRenderer.sprite = sprites[0];
             // Mirrored objects flip the touch collider too so taps still line up.
@@ -28,7 +28,7 @@ namespace PoliceStation
         /// <summary>
         /// Virtual so subclasses can use a different tap sound.
         /// </summary>
-        public virtual AudioClip DifferenSound()
+        public virtual AudioClip LoadTapSound()
         {
             tapSound = Resources.Load<AudioClip>("Audio/light tap");
             return tapSound;

@@ -102,7 +102,6 @@ namespace Core.Enitites.Character {
         }
 
         public virtual void CopyStateTo (IState toState) {
-            IOCharacterState fromState = toState as IOCharacterState;
         }
 
         /// <summary>
@@ -127,7 +126,7 @@ namespace Core.Enitites.Character {
 
         #endregion
 
-        public override bool OnHandleInteractor (IEntity intercator) {
+        public override bool OnHandleInteractor (IEntity interactor) {
             // While parented to an entity with id 6 the character ignores all interactors.
             if (Parent && Parent.id == 6) {
                 return false;
@@ -135,8 +134,8 @@ namespace Core.Enitites.Character {
 
             // Only when the base accepts the interactor does its id pick a pose; id 9 seats the
             // character.
-            if (base.OnHandleInteractor (intercator)) {
-                int id = intercator.id;
+            if (base.OnHandleInteractor (interactor)) {
+                int id = interactor.id;
                 switch (id) {
                     case 9:
                         stateManager.SetState (STATE_SIT);

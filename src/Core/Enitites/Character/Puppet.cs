@@ -79,18 +79,17 @@ namespace Core.Enitites.Character {
 			currPosition = transform.localPosition;
 			
 			var deltaX = currPosition.x - prevPosition.x;
-			// The vertical screen delta is stored under the name deltaZ.
-			var deltaZ = currPosition.y - prevPosition.y;
+			var deltaY = currPosition.y - prevPosition.y;
 
 			// Below 0.01 units on both axes the hands ease back to the idle angle at idleSpeed
 			// instead of swinging.
-			if (isCharacterIdle = checkCharacterIdle(deltaX, deltaZ)) {
+			if (isCharacterIdle = checkCharacterIdle(deltaX, deltaY)) {
 				leftTargetRotation = IdleRotation;
 				rightTargetRotation = -IdleRotation;
 			} else {
 				// Horizontal motion is negated so dragging right swings the hands left; both
 				// deltas are scaled by movementSpeed (10 per unit).
-				ChangeHandsRotation(-deltaX * movementSpeed, deltaZ * movementSpeed);
+				ChangeHandsRotation(-deltaX * movementSpeed, deltaY * movementSpeed);
 			}
 			
 			prevPosition = transform.localPosition;
@@ -123,27 +122,27 @@ namespace Core.Enitites.Character {
 		private void ChangeHandsRotation (float deltaPosX, float deltaPosY) {
 			// Euler z is read back in 0..360 degrees, so the clamp below compares against 0..359
 			// range values.
-			var leftTrans = leftHand.rotation.eulerAngles.z;
-			var rightTrans = rightHand.rotation.eulerAngles.z;
+			var leftAngle = leftHand.rotation.eulerAngles.z;
+			var rightAngle = rightHand.rotation.eulerAngles.z;
 			
-			if( leftTrans + deltaPosX + deltaPosY > maxRotation )
-				leftTrans = maxRotation;
-			else if( leftTrans + deltaPosX + deltaPosY < minRotation ) 
-				leftTrans = minRotation;
+			if( leftAngle + deltaPosX + deltaPosY > maxRotation )
+				leftAngle = maxRotation;
+			else if( leftAngle + deltaPosX + deltaPosY < minRotation ) 
+				leftAngle = minRotation;
 			else
-				leftTrans = leftTrans + deltaPosX + deltaPosY;
+				leftAngle = leftAngle + deltaPosX + deltaPosY;
 			
 			// The right hand mirrors the left: its limits are the left limits reflected as 360
 			// minus the angle.
-			if( rightTrans + deltaPosX - deltaPosY < -maxRotation + 360 )
-				rightTrans = -maxRotation + 360;
-			else if( rightTrans + deltaPosX - deltaPosY > -minRotation + 360 ) 
-				rightTrans = -minRotation + 360;
+			if( rightAngle + deltaPosX - deltaPosY < -maxRotation + 360 )
+				rightAngle = -maxRotation + 360;
+			else if( rightAngle + deltaPosX - deltaPosY > -minRotation + 360 ) 
+				rightAngle = -minRotation + 360;
 			else
-				rightTrans = rightTrans + deltaPosX - deltaPosY;
+				rightAngle = rightAngle + deltaPosX - deltaPosY;
 
-			leftTargetRotation = leftTrans;
-			rightTargetRotation = rightTrans;
+			leftTargetRotation = leftAngle;
+			rightTargetRotation = rightAngle;
 		}
 
 		/// <summary>
