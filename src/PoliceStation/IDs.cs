@@ -2,8 +2,8 @@ using UnityEngine;
 
 namespace PoliceStation {
 	/// <summary>
-	/// These ids are matched against interactee.id and release filters. Several classes use the
-	/// same numbers as bare literals (24, 25, 26, 41), so any renumbering must be mirrored there.
+	/// These ids are matched against interactee.id and release filters. IEMouth and IOCharacter use
+	/// 24 and 25 as bare literals, so any renumbering must be mirrored there.
 	/// </summary>
 	public class IDS : Core.ID {
 		public const int BURGER = 16;

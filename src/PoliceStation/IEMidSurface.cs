@@ -8,13 +8,13 @@ namespace PoliceStation {
 		public IEMidSurface() { }
 
 		public override void Init() {
-			id = 25;
-			onReleaseFilter.AddInteractors(new int[] {29, 23, 21, 41, 39});
+			id = IDS.MIDSURFACE;
+			onReleaseFilter.AddInteractors(new int[] {IDS.PLATE, IDS.SHORTBREADTH, IDS.SHORTLENGHT, IDS.BOOK, IDS.COOKIES});
 		}
 
 		public override bool OnHandleInteractee(IObject interactee) {
 			// Accepts only books and id 24; anything else is refused.
-			if (interactee.id != IDS.BOOK && interactee.id != 24)
+			if (interactee.id != IDS.BOOK && interactee.id != IDS.MIDBREADTH)
 				return false;
 
 			// Objects released below the surface bottom are refused.

@@ -15,7 +15,7 @@ namespace PoliceStation {
 
         public override void Init() {
             base.Init();
-            id = 26;
+            id = IDS.SHORTSURFACE;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace PoliceStation {
 			base.Init();
 			id = IDS.CATCHER;
 			// Registers only the holder (IDS.HOLDER is 35) as a release target.
-			onReleaseFilter.AddInteractors(new int[] {35});
+			onReleaseFilter.AddInteractors(new int[] {IDS.HOLDER});
 		}
 
 		#endregion

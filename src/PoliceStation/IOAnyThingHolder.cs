@@ -9,7 +9,7 @@ namespace PoliceStation {
 		/// <summary>
 		/// Fixed two slots; a null entry marks a free slot.
 		/// </summary>
-		private IOAnyThingCatcher[] catchers = new IOAnyThingCatcher[2];
+		private IOAnyThingCatcher[] catchers = new IOAnyThingCatcher[maxChildCount];
 
 		public IOAnyThingHolder() { }
 

@@ -24,7 +24,7 @@ namespace PoliceStation
         public override void Init()
         {
             base.Init();
-            id = 24;
+            id = IDS.MIDBREADTH;
             onReleaseFilter
                 .AddInteractors(104);
             groundHitClip = Resources.Load<AudioClip>("Audio/ceramic_impact");
@@ -62,7 +62,7 @@ namespace PoliceStation
             PlaySound(drinkClip, true);
             // The filler stays visible for 1.5 s while the drinking sound plays.
             yield return new WaitForSeconds(1.5f);
-            fillerRenderer.color = new Color(0, 0, 0, 0);
+            fillerRenderer.color = emptyColor;
         }
 
         public override IObject OnPointerUp(Vector2 worldPoint, int pointerId)

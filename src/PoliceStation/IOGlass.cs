@@ -18,8 +18,8 @@ namespace PoliceStation
         {
             base.Init();
 
-            id = 24;
-            onReleaseFilter.AddInteractors(40, 104);
+            id = IDS.MIDBREADTH;
+            onReleaseFilter.AddInteractors(IDS.WATER_PURIFIER, 104);
 
             fillerRenderer = transform.Find("filler").GetComponent<SpriteRenderer>();
             groundHitClip = Resources.Load<AudioClip>("Audio/ceramic_impact");
@@ -49,7 +49,7 @@ namespace PoliceStation
         {
             drinking = true;
             yield return new WaitForSeconds(1.5f);
-            fillerRenderer.color = new Color(0, 0, 0, 0);
+            fillerRenderer.color = emptyColor;
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace PoliceStation
             // t reaches zero only when overlap lasted the whole duration.
             if (t <= 0f)
             {
-                fillerRenderer.color = new Color(0, 0, 0, 0);
+                fillerRenderer.color = emptyColor;
                 PlaySound(drinkClip, true);
             }
             drinking = false;

@@ -6,8 +6,8 @@ namespace PoliceStation
     /// </summary>
     public class IOHandcuffHolder : IOChair {
         public override void Init() {
-            id = 38;
-            onReleaseFilter.AddInteractors(30);
+            id = IDS.HANDLER_HANDCUFFS;
+            onReleaseFilter.AddInteractors(IDS.HANDCUFFS);
         }
     }
 }

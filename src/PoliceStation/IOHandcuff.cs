@@ -10,8 +10,8 @@ namespace PoliceStation
     {
         public override void Init()
         {
-            id = 30;
-            onReleaseFilter.AddInteractors(5, 7, 38);
+            id = IDS.HANDCUFFS;
+            onReleaseFilter.AddInteractors(5, 7, IDS.HANDLER_HANDCUFFS);
         }
     }
 }

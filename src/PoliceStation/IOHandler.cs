@@ -8,8 +8,8 @@ namespace PoliceStation
     {
         public override void Init()
         {
-            id = 19;
-            onReleaseFilter.AddInteractors(18);
+            id = IDS.HANDLER_KEY;
+            onReleaseFilter.AddInteractors(IDS.KEY);
         }
     }
 }

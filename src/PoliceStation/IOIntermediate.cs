@@ -15,8 +15,8 @@ namespace PoliceStation
 
         public override void Init()
         {
-            id = 24;
-            onReleaseFilter.AddInteractors(3, 9, 5, 7, 25, 101);            
+            id = IDS.MIDBREADTH;
+            onReleaseFilter.AddInteractors(3, 9, 5, 7, IDS.MIDSURFACE, 101);            
 
             // Prefabs name the children either open/close or on/off; a missing open child throws
             // on .gameObject and falls back to on/off.

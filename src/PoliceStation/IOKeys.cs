@@ -12,8 +12,8 @@ namespace PoliceStation
         private Transform origParent;
         public override void Init()
         {
-            id = 18;            
-            onReleaseFilter.AddInteractors(3, 9, 5, 7, 101, 19, 17);
+            id = IDS.KEY;            
+            onReleaseFilter.AddInteractors(3, 9, 5, 7, 101, IDS.HANDLER_KEY, IDS.DOOR);
             origParent = transform.parent;
             origPos = LocalPosition;
         }
@@ -25,7 +25,7 @@ namespace PoliceStation
                 {
                     // Dropped on the key holder (19): laid flat again after the turn applied on
                     // pickup.
-                    case 19:
+                    case IDS.HANDLER_KEY:
                         transform.eulerAngles = new Vector3(0, 0, 0);
                         break;
                 }

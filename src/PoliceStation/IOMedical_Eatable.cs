@@ -8,7 +8,7 @@ namespace PoliceStation
         public override void Init()
         {
             base.Init();
-            id = 36;
+            id = IDS.MEDICAL_EATABLE;
         }
     }
 }

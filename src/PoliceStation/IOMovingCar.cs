@@ -32,7 +32,7 @@ namespace PoliceStation
         public override void Init()
         {
             base.Init();
-            id = 47;
+            id = IDS.MOVING_CAR;
 
             // Home position; the car counts as stopped once it is back exactly here.
             origPos = Position;

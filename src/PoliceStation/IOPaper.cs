@@ -11,7 +11,7 @@ namespace PoliceStation
         public override void Init()
         {
             base.Init();
-            id = 46;
+            id = IDS.PAPER;
             onReleaseFilter.AddInteractors(20);
         }
         /// <summary>

@@ -13,15 +13,15 @@ namespace PoliceStation
         public float localZ = -0.1f;
         public override void Init()
         {
-            id = 29;
-            onReleaseFilter.AddInteractors(3, 5, 8, 7, 101, 16, 39, 9, 25);
+            id = IDS.PLATE;
+            onReleaseFilter.AddInteractors(3, 5, 8, 7, 101, IDS.BURGER, IDS.COOKIES, 9, IDS.MIDSURFACE);
             groundHitClip = Resources.Load<AudioClip>("Audio/ceramic_impact");
         }
 
         public override bool OnHandleInteractee(IObject interactee)
         {
             // Any other item is refused if a child IObject is already on the plate.
-            if (interactee.id != 39)
+            if (interactee.id != IDS.COOKIES)
             {
                 if (IsOccupied())
                 {
@@ -31,7 +31,7 @@ namespace PoliceStation
 
             switch (interactee.id)
             {
-                case 39:
+                case IDS.COOKIES:
                     interactee.SetParent(this);
                     Vector3 pos = interactee.PositionAfterSettingBottom(Bottom + localBottom);
                     // Random depth within 0.2 below localZ keeps stacked 39s from z-fighting.

@@ -11,8 +11,8 @@ namespace PoliceStation
         public override void Init()
         {
             base.Init();
-            id = 44;
-            onReleaseFilter.AddInteractors(42);
+            id = IDS.RADIO;
+            onReleaseFilter.AddInteractors(IDS.BOOK_SHELF);
             anim = GetComponentInChildren<Animator>();
         }
     }

@@ -8,12 +8,12 @@ namespace PoliceStation
     {
         public override void Init()
         {
-            id = 26;
+            id = IDS.SHORTSURFACE;
             onReleaseFilter.AddInteractors(
-                24,
-                22,
-                23,
-                21,
+                IDS.MIDBREADTH,
+                IDS.MIDLENGHT,
+                IDS.SHORTBREADTH,
+                IDS.SHORTLENGHT,
                 8
                 );
         }

@@ -9,8 +9,8 @@ namespace PoliceStation
     {       
         public override void Init()
         {
-            id = 24;
-            onReleaseFilter.AddInteractors(5,7, 29, 25, 101);
+            id = IDS.MIDBREADTH;
+            onReleaseFilter.AddInteractors(5,7, IDS.PLATE, IDS.MIDSURFACE, 101);
         
         }
     }

@@ -10,8 +10,8 @@ namespace PoliceStation
         public override void Init()
         {
             base.Init();
-            id = 22;
-            onReleaseFilter.AddInteractors(29, 25, 23, 21, 43, 100);
+            id = IDS.MIDLENGHT;
+            onReleaseFilter.AddInteractors(IDS.PLATE, IDS.MIDSURFACE, IDS.SHORTBREADTH, IDS.SHORTLENGHT, IDS.VERYSHORTSURFACE, 100);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace PoliceStation
     {
         public override void Init()
         {
-            id = 37;
+            id = IDS.SIMPLEDRAG;
             onReleaseFilter.AddInteractors(3, 5, 7, 4);
         }
     }

@@ -9,8 +9,8 @@ namespace PoliceStation
     {
         public override void Init()
         {
-            id = 21;
-            onReleaseFilter.AddInteractors(5, 7,26, 29, 101, 25);
+            id = IDS.SHORTLENGHT;
+            onReleaseFilter.AddInteractors(5, 7,IDS.SHORTSURFACE, IDS.PLATE, 101, IDS.MIDSURFACE);
         }
     }
 }

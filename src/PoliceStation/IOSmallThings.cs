@@ -9,8 +9,8 @@ namespace PoliceStation
         public override void Init()
         {
             base.Init();
-            id = 21;
-            onReleaseFilter.AddInteractors(25, 26, 100);
+            id = IDS.SHORTLENGHT;
+            onReleaseFilter.AddInteractors(IDS.MIDSURFACE, IDS.SHORTSURFACE, 100);
         }
     }
 }

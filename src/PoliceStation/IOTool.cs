@@ -9,8 +9,8 @@ namespace PoliceStation
         public override void Init()
         {
             base.Init();
-            id = 32;
-            onReleaseFilter.AddInteractors(31);
+            id = IDS.TOOL;
+            onReleaseFilter.AddInteractors(IDS.HANDLER_TOOL);
         }
     }
 }

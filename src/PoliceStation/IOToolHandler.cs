@@ -8,8 +8,8 @@ namespace PoliceStation
     {
         public override void Init()
         {
-            id = 31;
-            onReleaseFilter.AddInteractors(32);
+            id = IDS.HANDLER_TOOL;
+            onReleaseFilter.AddInteractors(IDS.TOOL);
 
         }
     }

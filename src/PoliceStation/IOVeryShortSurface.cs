@@ -9,8 +9,8 @@ namespace PoliceStation
     {
         public override void Init()
         {
-            id = 43;
-            onReleaseFilter.AddInteractors(24, 22, 23, 21, 8);
+            id = IDS.VERYSHORTSURFACE;
+            onReleaseFilter.AddInteractors(IDS.MIDBREADTH, IDS.MIDLENGHT, IDS.SHORTBREADTH, IDS.SHORTLENGHT, 8);
         }
     }
 }
