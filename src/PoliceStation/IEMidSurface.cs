@@ -5,8 +5,6 @@ using UnityEngine;
 
 namespace PoliceStation {
 	public class IEMidSurface : IEGroundSurface {
-		public IEMidSurface() { }
-
 		public override void Init() {
 			id = IDS.MIDSURFACE;
 			onReleaseFilter.AddInteractors(new int[] {IDS.PLATE, IDS.SHORTBREADTH, IDS.SHORTLENGHT, IDS.BOOK, IDS.COOKIES});

@@ -11,8 +11,6 @@ namespace PoliceStation {
     public class IEShortSurface : IEGroundSurface {
         private float startZ;
 
-        public IEShortSurface() { }
-
         public override void Init() {
             base.Init();
             id = IDS.SHORTSURFACE;

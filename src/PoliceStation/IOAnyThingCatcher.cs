@@ -3,8 +3,6 @@ using UnityEngine;
 
 namespace PoliceStation {
 	public class IOAnyThingCatcher : IOSimple {
-		public IOAnyThingCatcher() { }
-
 		#region Init
 
 		public override void Init() {

@@ -11,8 +11,6 @@ namespace PoliceStation {
 		/// </summary>
 		private IOAnyThingCatcher[] catchers = new IOAnyThingCatcher[maxChildCount];
 
-		public IOAnyThingHolder() { }
-
 		#region Init
 
 		public override void Init() {

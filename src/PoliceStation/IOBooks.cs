@@ -5,8 +5,6 @@ using Library;
 
 namespace PoliceStation {
 	public class IOBooks : IOSimple {
-		public IOBooks() { }
-
 		#region Init
 		public override void Init() {
 			base.Init();

@@ -3,8 +3,6 @@ using UnityEngine;
 
 namespace PoliceStation {
 	public class IOBooks_Shelf : IEGroundSurface {
-		public IOBooks_Shelf() { }
-
 		#region Init
 		public override void Init() {
 			base.Init();

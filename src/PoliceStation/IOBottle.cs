@@ -19,7 +19,6 @@ namespace PoliceStation
         private Color emptyColor = new Color(0, 0, 0, 0);
         private bool drinking;
 
-        public IOBottle() { }
         #region Init
         public override void Init()
         {

@@ -9,8 +9,6 @@ namespace PoliceStation {
 		public float localBottom = 0.1f;
 		public float localZ = -0.1f;
 
-		public IOBowl() { }
-
 		public override void Init() {
 			id = IDS.PLATE;
 			onReleaseFilter.AddInteractors(3, 5, 8, 7, 101, IDS.BURGER, IDS.COOKIES, 9, 4);

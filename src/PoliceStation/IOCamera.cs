@@ -10,8 +10,6 @@ namespace PoliceStation {
 		public Sprite polaroidBorder;
 		Transform spawnPoint; 
 
-		public IOCamera() { }
-
 		#region Init
 		public override void Init() {
 			base.Init();

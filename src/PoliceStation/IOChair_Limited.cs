@@ -14,8 +14,6 @@ namespace PoliceStation {
 
         private AudioClip clip;
         
-        public IOChair_Limited() { }
-
         protected override void Awake() {
             base.Awake();
         }

@@ -17,8 +17,6 @@ namespace PoliceStation {
 		public Vector3 origPos;
 		public Vector3 initPos;
 
-		public IOCookies() { }
-
 		public override void Init() {
 			base.Init();
 			id = IDS.COOKIES;

@@ -12,7 +12,6 @@ namespace PoliceStation {
 		private IOInsideJail jailer;
 
 		public bool switching = false;
-		public IODoor() { }
 
 		#region Init
 

@@ -8,8 +8,6 @@ namespace PoliceStation {
         public bool OnTapAnim;
         public AudioClip tapSound;
 
-        public IODragOnAnimate() { }
-
         public override void Init() {
             base.Init();
             // Replaces any inspector-assigned animator and sound with the first child animator and

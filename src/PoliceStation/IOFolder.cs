@@ -5,8 +5,6 @@ using Library;
 
 namespace PoliceStation {
     public class IOFolder : IOSimple {
-        public IOFolder() { }
-
         #region Init
         public override void Init() {
             base.Init();

@@ -5,8 +5,6 @@ using Library;
 
 namespace PoliceStation {
 	public class IOFood : IOCookies {
-		public IOFood() { }
-
 		public override void Init() {
 			base.Init();
 			// Reuses cookie behaviour and overrides the id after base Init has set it.

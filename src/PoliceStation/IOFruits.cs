@@ -5,8 +5,6 @@ using Library;
 
 namespace PoliceStation {
 	public class IOFruits : IOCookies {
-		public IOFruits() { }
-
 		public override void Init() {
 			base.Init();
 			// Id 4 lets fruit join an occupied bowl (see IOBowl).

@@ -9,8 +9,6 @@ namespace Restaurant {
 		private float rightLimit;
 		private float bottomLimit;
 
-		public IEMainGround() { }
-
 		public override void Init() {
 			base.Init();
 
