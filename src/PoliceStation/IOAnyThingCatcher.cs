@@ -8,7 +8,7 @@ namespace PoliceStation {
 		public override void Init() {
 			base.Init();
 			id = IDS.CATCHER;
-			// Registers only the holder (IDS.HOLDER is 35) as a release target.
+			// Registers only the holder as a release target.
 			onReleaseFilter.AddInteractors(new int[] {IDS.HOLDER});
 		}
 
